@@ -6,6 +6,14 @@ public class LevelManager : MonoBehaviour {
     public GameObject[] levels;
     public bl_MiniMapItem[] Camps;
     public int argu;
+    public static LevelManager ins;
+
+    void Awake()
+    {
+        if (ins == null)
+            ins = this;
+    }
+
 		// Use this for initialization
 	void Start () 
     {
@@ -20,5 +28,17 @@ public class LevelManager : MonoBehaviour {
             Camps[argu].enabled = true;
         }
 		}
+
+    /// <summary>
+    /// Saves the stars of the level just finished and makes the next level, if any, the current one.
+    /// </summary>
+    public void LevelCompleted(int stars)
+    {
+        PlayerPrefs.SetInt("Level" + (argu + 1) + "Stars", stars);
+        if (argu + 1 < levels.Length)
+        {
+            PlayerPrefs.SetInt("CurrentLevel", argu + 2);
+        }
+    }
 	
 }

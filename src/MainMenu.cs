@@ -43,6 +43,7 @@ public class MainMenu : MonoBehaviour {
     }
 
     public void Settings(){
+        SettingsPanel.SetActive(true);
         Exit.SetActive(false);
         Rate.SetActive(false);
     }

@@ -18,6 +18,8 @@ public class MusicManager : MonoBehaviour
     void Start()
     {
         audioSource = GetComponent<AudioSource>();
+        mainMenu = FindObjectOfType<MainMenu>();
+        mainMenu.Volume.onValueChanged.AddListener(OnVolumeChange);
     }
     public void SetVolume(float volume)
     {

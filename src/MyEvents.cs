@@ -31,7 +31,7 @@ public class MyEvents : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider col){
-		if (col.gameObject.tag == tag) {
+		if (col.gameObject.tag == Tag) {
 			if(onTrigger !=null)
 				onTrigger.Invoke();
 

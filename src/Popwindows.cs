@@ -109,9 +109,17 @@ public class Popwindows : MonoBehaviour
         pause.SetActive(false);
         pausebtn.interactable = true;
     }
+
+    void ConvertTimer()
+    {
+        // One tick a second; the level fails when the time runs out.
+        myTimer--;
+        if (myTimer <= 0)
+            LevelFail();
+    }
     void MarkLevelCompleted()
     {
-        LevelManger.ins.LevelCompleted(3);
+        LevelManager.ins.LevelCompleted(3);
         SceneManager.LoadScene("LevelSelect");
 
     }
