@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine (UnityEngine, UnityEngine.Events): only the members the game's scripts
-// call. It draws nothing; Engine runs the objects' messages, timers and scene loads frame by frame.
+// Stand-in for the Unity engine (UnityEngine, UnityEngine.Events, UnityEngine.SceneManagement, UnityEngine.UI):
+// only the members the game's scripts call. It draws nothing; Engine runs the objects' messages, timers and
+// scene loads frame by frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
