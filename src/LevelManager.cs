@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 public class LevelManager : MonoBehaviour {
     public GameObject[] levels;
     public bl_MiniMapItem[] Camps;
-    public int argu;
+    public int currentLevelIndex;
     public static LevelManager ins;
 
     void Awake()
@@ -17,15 +17,15 @@ public class LevelManager : MonoBehaviour {
 		// Use this for initialization
 	void Start () 
     {
-        argu = PlayerPrefs.GetInt("CurrentLevel", 1);
+        currentLevelIndex = PlayerPrefs.GetInt("CurrentLevel", 1);
 			// CurrentLevel is 1-based and defaults to 1, while levels is 0-based, so level 1 is
 			// levels[0].
-			argu--;
-			levels [argu].SetActive (true);
+			currentLevelIndex--;
+			levels [currentLevelIndex].SetActive (true);
         // Levels past the end of Camps get no camp.
-        if (argu < Camps.Length)
+        if (currentLevelIndex < Camps.Length)
         {
-            Camps[argu].enabled = true;
+            Camps[currentLevelIndex].enabled = true;
         }
 		}
 
@@ -34,10 +34,10 @@ public class LevelManager : MonoBehaviour {
     /// </summary>
     public void LevelCompleted(int stars)
     {
-        PlayerPrefs.SetInt("Level" + (argu + 1) + "Stars", stars);
-        if (argu + 1 < levels.Length)
+        PlayerPrefs.SetInt("Level" + (currentLevelIndex + 1) + "Stars", stars);
+        if (currentLevelIndex + 1 < levels.Length)
         {
-            PlayerPrefs.SetInt("CurrentLevel", argu + 2);
+            PlayerPrefs.SetInt("CurrentLevel", currentLevelIndex + 2);
         }
     }
 	
