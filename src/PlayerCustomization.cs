@@ -48,8 +48,7 @@ public class PlayerCustomization : MonoBehaviour
             if (itemManager.ContainItem(this.itemID))
             {
                 print("Item:" + this.itemID);
-                List<vItem> items = new List<vItem>();
-                items = inventroyItems.GetItems();
+                List<vItem> items = inventroyItems.GetItems();
                 foreach (var item in items)
                 {
                     print(item.name + " : " + item.id); 
