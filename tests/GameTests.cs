@@ -10,8 +10,8 @@ using Xunit;
 // The engine's state is static, as Unity's is.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job of the game run through the example's scenes and typed commands.</summary>
-public class JobTests {
+/// <summary>Each part of the game run through the example's scenes and typed commands.</summary>
+public class GameTests {
     static string Printed(Action act) {
         var printed = new StringWriter();
         var console = Console.Out;
